@@ -1,8 +1,7 @@
 using System;
 using System.IO;
 using SDCardProjectLibrary.RemovableDrives;
-using SDCardProjectLibrary.Common.DataFiles.MetaFiles.Log;
-using SDCardProjectLibrary.Common.DataFiles.MetaFiles.Config;
+using SDCardProjectLibrary.RemovableDrives.CollectedData;
 
 namespace SDCardProjectLibrary.FileSystemDrives
 {

@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using SDCardProjectLibrary.RemovableDrives.CollectedData;
-using SDCardProjectLibrary.Common.DataFiles.MetaFiles.Log;
-using SDCardProjectLibrary.Common.DataFiles.MetaFiles.Config;
 
 namespace SDCardProjectLibrary.RemovableDrives
 {

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using SDCardProjectLibrary.Common.DataFiles.SampleFiles;
 using SDCardProjectLibrary.Common.DataFiles;
-using SDCardProjectLibrary.Common.DataFiles.SampleFiles.Wrappers;
-using SDCardProjectLibrary.Common.DataFiles.SampleFiles.Wrappers.Processing;
 using SDCardProjectLibrary.Common.DataFiles.MetaFiles.Conf;
 using SDCardProjectLibrary.Common.DataFiles.MetaFiles.LastDemand;
 using SDCardProjectLibrary.Common.DataFiles.MetaFiles;

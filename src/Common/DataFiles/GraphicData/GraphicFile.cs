@@ -24,9 +24,7 @@ namespace SDCardProjectLibrary.Common.DataFiles.GraphicData
             this.file = new System.IO.FileInfo(string.Format("{0}\\{1}", path, name));
         }
 
-        // base overriding
-
-        protected override System.IO.FileInfo getFile()
+        protected System.IO.FileInfo getFile()
         {
             return this.file;
         }

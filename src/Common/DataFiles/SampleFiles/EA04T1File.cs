@@ -1,4 +1,3 @@
-using SDCardProjectLibrary.Common.DataFiles.IndexFiles;
 using SDCardProjectLibrary.Common.Utils;
 using System;
 using System.Collections.Generic;

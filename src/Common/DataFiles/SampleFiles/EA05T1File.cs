@@ -1,5 +1,3 @@
-using SDCardProjectLibrary.Common.DataFiles.HeaderFiles;
-using SDCardProjectLibrary.Common.DataModels;
 using SDCardProjectLibrary.Common.Utils;
 using System;
 using System.IO;

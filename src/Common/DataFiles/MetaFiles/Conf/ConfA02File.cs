@@ -20,9 +20,7 @@ namespace SDCardProjectLibrary.Common.DataFiles.MetaFiles.Conf
             this.file = new System.IO.FileInfo(path);
         }
 
-        // required overridings
-
-        protected override FileInfo getFile()
+        protected FileInfo getFile()
         {
             return file;
         }
