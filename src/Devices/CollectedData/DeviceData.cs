@@ -239,15 +239,15 @@ namespace SDCardProjectLibrary.Devices.CollectedData{
         }
         
         public ConfData getConfigEntryAt(DateTime dt, int index){
-            return null;
+            return getAllConfigEntries(dt)[index];
         }
         
         public List<ConfData> getAllConfigEntries(DateTime dt){
-            return null;
+            return new List<ConfData>(getConfEntries(dt));
         }
         
         public int getConfigEntryCount(DateTime dt){
-            return 0;
+            return getAllConfigEntries(dt).Count;
         }
         
         /// <summary>
