@@ -276,8 +276,8 @@ namespace SDCardProjectLibrary.Devices.CollectedData {
         /// </summary>
         internal IEnumerable<ConfData> getConfEntries(DateTime begin, DateTime end) {
             List<ConfData> list = new List<ConfData>();
-            // The check is against this day's midnight. A begin of 10:00 on this same day
-            // therefore excludes the day, while an end of 00:00 on it still includes it.
+            // The times of begin and end are dropped, so a begin of 10:00 on this same day
+            // still includes the day.
             if (dateFallsIntoRange(begin, end, getDate())) {
                 try {
                     IConfFile file = ConfFileFactory.readConfFile(getDeviceType(), getPath().FullName);
@@ -292,18 +292,19 @@ namespace SDCardProjectLibrary.Devices.CollectedData {
         }
 
         /// <summary>
-        /// Inclusive on both ends. An inverted range gives false instead of throwing.
+        /// Inclusive on both ends, with the times of begin and end dropped as on the card. An
+        /// inverted range gives false instead of throwing.
         /// </summary>
         private bool dateFallsIntoRange(DateTime begin, DateTime end, DateTime thisDate) {
             if (begin > end) {
                 return false;
             }
 
-            if (begin > thisDate) {
+            if (begin.Date > thisDate) {
                 return false;
             }
 
-            if (end < thisDate) {
+            if (end.Date < thisDate) {
                 return false;
             }
 
@@ -650,7 +651,7 @@ namespace SDCardProjectLibrary.Devices.CollectedData {
         }
 
         /// <summary>
-        /// start and end are inclusive against this day's midnight, as in the other range readers.
+        /// start and end are compared by their dates alone, as in the other range readers.
         /// </summary>
         internal IEnumerable<PulseData> getPlsEntries(DateTime start, DateTime end) {
             if (start > end) {

@@ -163,8 +163,8 @@ namespace SDCardProjectLibrary.Devices.CollectedData
 
             List<TimedData> entries = new List<TimedData>();
 
-            // The hour is included only when its full-hour start lies within the interval; begin
-            // at 10:30 excludes hour 10.
+            // The hour is included when any part of it lies within the interval; begin at 10:30
+            // still includes hour 10.
             if (hourFallsIntoInterval(begin, end, getDate()))
             {
                 // Errors while reading the sample file are swallowed and an empty list is
@@ -187,7 +187,7 @@ namespace SDCardProjectLibrary.Devices.CollectedData
 
         private bool hourFallsIntoInterval(DateTime begin, DateTime end, DateTime thisDate)
         {
-            return (begin <= end) && (begin <= thisDate) && (end >= thisDate);
+            return (begin <= end) && (begin < thisDate.AddHours(1)) && (end >= thisDate);
         }
 
         /// <summary>

@@ -122,8 +122,8 @@ namespace SDCardProjectLibrary.RemovableDrives.CollectedData
 
             List<TimedData> entries = new List<TimedData>();
 
-            // The hour counts only if its start time lies inside the interval, so an interval
-            // starting at 10:30 skips the 10 directory entirely.
+            // The hour counts when any part of it lies inside the interval, so an interval
+            // starting at 10:30 still reads the 10 directory.
             if (hourFallsIntoInterval(begin, end, getDate()))
             {
                 // Any failure while opening or reading the sample file yields an empty result
@@ -146,7 +146,7 @@ namespace SDCardProjectLibrary.RemovableDrives.CollectedData
 
         private bool hourFallsIntoInterval(DateTime begin, DateTime end, DateTime thisDate)
         {
-            return begin <= end && begin <= thisDate && end >= thisDate;
+            return begin <= end && begin < thisDate.AddHours(1) && end >= thisDate;
         }
 
         /// <summary>
