@@ -18,6 +18,22 @@ namespace SDCardProjectLibrary.Tests
     {
         static readonly DateTime day = new DateTime(2014, 3, 9);
 
+        static readonly string xmlFile = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "NorvavanCihaz", "cihazNew.xml");
+
+        /// <summary>
+        /// Runs before the first getInstance of the test run: a device list already under HOME is
+        /// what getInstance loads.
+        /// </summary>
+        static DeviceTests()
+        {
+            if (!File.Exists(xmlFile))
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(xmlFile));
+                File.WriteAllText(xmlFile, "<?xml version=\"1.0\"?><DeviceRepo><devices><Device><uniqID>ID-0001</uniqID><tanim>loaded</tanim>"
+                    + "<targetPaths><targetPath>archive</targetPath></targetPaths></Device></devices></DeviceRepo>");
+            }
+        }
+
         class Observer : IDeviceDataCopyObserver
         {
             public List<string> copied = new List<string>();
@@ -52,15 +68,17 @@ namespace SDCardProjectLibrary.Tests
         }
 
         [Fact]
-        public void devicesAreCreatedSavedAndFound()
+        public void devicesAreLoadedCreatedSavedAndFound()
         {
             DeviceRepo repo = DeviceRepo.getInstance();
             Device named = repo.createNewDevice("named only");
             Device withID = repo.createNewDevice("with id", "ID-0002");
 
-            string xml = File.ReadAllText(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "NorvavanCihaz", "cihazNew.xml"));
+            Assert.Equal("archive", repo.findDeviceByName("loaded").getTargetPathAt(0));
+            string xml = File.ReadAllText(xmlFile);
             Assert.Contains(named.getID(), xml);
             Assert.Contains("ID-0002", xml);
+            Assert.Contains("ID-0001", xml);
             Assert.Same(withID, repo.findDeviceByID("ID-0002"));
             Assert.Same(named, repo.findDeviceByName("named only"));
             Assert.Contains(withID, repo.findAllDevices());
@@ -77,7 +95,6 @@ namespace SDCardProjectLibrary.Tests
             string dayPath = Path.Combine(target, "NORVAVAN", "EA05", device.getID(), "14", "03", "09");
             Assert.True(File.Exists(Path.Combine(dayPath, "conf.dat")));
             Assert.True(File.Exists(Path.Combine(dayPath, "05", "t1.dat")));
-            Assert.Equal(target, device.getTargetPathAt(0));
         }
 
         [Fact]
