@@ -38,7 +38,13 @@ namespace SDCardExample
             string archive = Path.GetFullPath(args[1]);
 
             // 1. the card
-            FileSystemDrive drive = new FileSystemDriveRepo().findDriveByPath(Path.GetFullPath(args[0]));
+            string cardFolder = Path.GetFullPath(args[0]);
+            FileSystemDrive drive = new FileSystemDriveRepo().findDriveByPath(cardFolder);
+            if (!Directory.Exists(cardFolder) || !drive.isNorvavanDrive())
+            {
+                Console.WriteLine("{0} is no card: a card folder needs NORVAVAN and UID folders", cardFolder);
+                return 1;
+            }
             Console.WriteLine("isNorvavanDrive: {0}", drive.isNorvavanDrive());
             Console.WriteLine("card ID: {0}", drive.getID());
             DriveData card = drive.getData();
