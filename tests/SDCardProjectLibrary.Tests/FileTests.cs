@@ -78,6 +78,8 @@ namespace SDCardProjectLibrary.Tests
             Assert.Equal(7, Convert.ToInt32(typeof(ConfData).GetProperty(field).GetValue(file.getAllEntries().Last())));
             if (size > 34)
                 Assert.Equal(1.5, version == 0x100 ? entry.GP_RC0_alrConfig_Phase_overVoltageBit_value : entry.GP_RC0_alrConfig_Phase_overVoltageBit_value_double);
+            // every read has closed the file again
+            File.Open(Path.Combine(dir, "conf.dat"), FileMode.Open, FileAccess.ReadWrite, FileShare.None).Close();
         }
 
         [Fact]

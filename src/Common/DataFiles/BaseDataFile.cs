@@ -47,8 +47,8 @@ namespace SDCardProjectLibrary.Common.DataFiles
         {
             if (fileStream == null)
                 throw new Exception("Failed reading header. Invalid file stream.");
-            // The header is read once per object and cached. Later calls ignore the stream passed
-            // in.
+            // The header is read once per object and cached. Later calls only close the stream
+            // passed in.
             if (Header == null)
             {
                 BinaryReader reader = openBinaryReaderAtOffset(fileStream, 0);
@@ -80,6 +80,8 @@ namespace SDCardProjectLibrary.Common.DataFiles
                 reader.Close();
                 Header = header;
             }
+            else
+                fileStream.Close();
         }
 
         //Data access

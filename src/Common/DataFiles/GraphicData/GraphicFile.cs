@@ -36,14 +36,19 @@ namespace SDCardProjectLibrary.Common.DataFiles.GraphicData
         {
             List<GraphicData> result = new List<GraphicData>();
             BinaryReader reader = openBinaryReader(file.OpenRead());
-
-            for (int i = 0; i < getRecordCount(); i++)
+            try
             {
-                long offset = calculateOffset(i);
-                GraphicData entry = readEntryAtOffset(reader, offset);
-                result.Add(entry);
+                for (int i = 0; i < getRecordCount(); i++)
+                {
+                    long offset = calculateOffset(i);
+                    GraphicData entry = readEntryAtOffset(reader, offset);
+                    result.Add(entry);
+                }
             }
-            reader.Close();
+            finally
+            {
+                reader.Close();
+            }
 
             return result;
         }
@@ -52,10 +57,15 @@ namespace SDCardProjectLibrary.Common.DataFiles.GraphicData
         {
             long offset = calculateOffset(index);
             BinaryReader reader = openBinaryReaderAtOffset(file.OpenRead(), offset);
-            GraphicData result = readEntry(reader);
-            reader.Close();
-
-            return result;
+            try
+            {
+                GraphicData result = readEntry(reader);
+                return result;
+            }
+            finally
+            {
+                reader.Close();
+            }
         }
 
         public bool hasEntryAt(int index)

@@ -6,7 +6,7 @@ using System.IO;
 namespace SDCardProjectLibrary.Common.DataFiles.SampleFiles
 {
     /// <summary>
-    /// Record layout extends EA03T1File by 72 bytes: eight 64-bit totals followed by two 32-bit
+    /// Record layout extends EA03T1File by 56 bytes: eight 6-byte totals followed by two 32-bit
     /// counters.
     /// </summary>
     public class EA04T1File : EA03T1File

@@ -88,28 +88,29 @@ namespace SDCardProjectLibrary.Common.DataFiles.SampleFiles {
             // same read time.
             DateTime now = DateTime.Now;
             BinaryReader reader = openBinaryReader(this.file.OpenRead());
-            int entryIndex;
-            long entryOffset;
-            TimedData data;
-            // Results follow the order of the index entries rather than the byte order of the data
-            // file, and each entry seeks to its own offset.
-            foreach (T1IndexEntry entry in indexFile.getEntries()) {
-                if (entryFallsIntoInterval(entry, begin, end, baseDT)) {
-                    entryIndex = entry.getIndex();
-                    // The offset comes only from the index entry's position and the subclass
-                    // layout; the index file is what decides which records exist.
-                    entryOffset = calculateOffset(entryIndex);
-                    data = readEntryAtOffset(reader, entryOffset);
-                    // Tagging happens after readEntry, so subclasses need not know the source file
-                    // or the read time.
-                    data.FileCreationTime = now;
-                    data.FileName = this.file.FullName;
-                    results.Add(data);
+            try {
+                int entryIndex;
+                long entryOffset;
+                TimedData data;
+                // Results follow the order of the index entries rather than the byte order of the data
+                // file, and each entry seeks to its own offset.
+                foreach (T1IndexEntry entry in indexFile.getEntries()) {
+                    if (entryFallsIntoInterval(entry, begin, end, baseDT)) {
+                        entryIndex = entry.getIndex();
+                        // The offset comes only from the index entry's position and the subclass
+                        // layout; the index file is what decides which records exist.
+                        entryOffset = calculateOffset(entryIndex);
+                        data = readEntryAtOffset(reader, entryOffset);
+                        // Tagging happens after readEntry, so subclasses need not know the source file
+                        // or the read time.
+                        data.FileCreationTime = now;
+                        data.FileName = this.file.FullName;
+                        results.Add(data);
+                    }
                 }
+            } finally {
+                reader.Close();
             }
-            // Close is reached only when every read succeeds; an exception in the loop leaves the
-            // file handle open until it is collected.
-            reader.Close();
             return results;
         }
 
@@ -133,18 +134,21 @@ namespace SDCardProjectLibrary.Common.DataFiles.SampleFiles {
             List<TimedData> results = new List<TimedData>();
             DateTime now = DateTime.Now;
             BinaryReader reader = openBinaryReader(this.file.OpenRead());
-            int entryIndex;
-            long entryOffset;
-            TimedData data;
-            foreach (T1IndexEntry entry in indexFile.getEntries()) {
-                entryIndex = entry.getIndex();
-                entryOffset = calculateOffset(entryIndex);
-                data = readEntryAtOffset(reader, entryOffset);
-                data.FileCreationTime = now;
-                data.FileName = this.file.FullName;
-                results.Add(data);
+            try {
+                int entryIndex;
+                long entryOffset;
+                TimedData data;
+                foreach (T1IndexEntry entry in indexFile.getEntries()) {
+                    entryIndex = entry.getIndex();
+                    entryOffset = calculateOffset(entryIndex);
+                    data = readEntryAtOffset(reader, entryOffset);
+                    data.FileCreationTime = now;
+                    data.FileName = this.file.FullName;
+                    results.Add(data);
+                }
+            } finally {
+                reader.Close();
             }
-            reader.Close();
             return results;
         }
 
@@ -163,11 +167,14 @@ namespace SDCardProjectLibrary.Common.DataFiles.SampleFiles {
             // The reader starts at the entry's offset, so readEntry is called directly, without
             // the seekability check.
             BinaryReader reader = openBinaryReaderAtOffset(this.file.OpenRead(), entryOffset);
-            TimedData data = readEntry(reader);
-            data.FileCreationTime = DateTime.Now;
-            data.FileName = this.file.FullName;
-            reader.Close();
-            return data;
+            try {
+                TimedData data = readEntry(reader);
+                data.FileCreationTime = DateTime.Now;
+                data.FileName = this.file.FullName;
+                return data;
+            } finally {
+                reader.Close();
+            }
         }
 
         /// <summary>
@@ -181,11 +188,14 @@ namespace SDCardProjectLibrary.Common.DataFiles.SampleFiles {
             int entryIndex = entry.getIndex();
             long entryOffset = calculateOffset(entryIndex);
             BinaryReader reader = openBinaryReaderAtOffset(this.file.OpenRead(), entryOffset);
-            // The result is false only when readEntry returns null; how the lookup and the
-            // subclass treat a missing slot decides whether this returns false or throws.
-            bool found = !(readEntry(reader) == null);
-            reader.Close();
-            return found;
+            try {
+                // The result is false only when readEntry returns null; how the lookup and the
+                // subclass treat a missing slot decides whether this returns false or throws.
+                bool found = !(readEntry(reader) == null);
+                return found;
+            } finally {
+                reader.Close();
+            }
         }
     }
 }

@@ -32,16 +32,22 @@ namespace SDCardProjectLibrary.Common.DataFiles.MetaFiles.Alarm
 
             List<AlarmData> entries = new List<AlarmData>();
             BinaryReader reader = openBinaryReader(file.OpenRead());
-            // The bound is the whole-record count, so trailing bytes shorter than a record are
-            // never read.
-            for (int index = 0; index < getRecordCount(); index++)
+            try
             {
+                // The bound is the whole-record count, so trailing bytes shorter than a record are
+                // never read.
+                for (int index = 0; index < getRecordCount(); index++)
+                {
 
-                long offset = calculateOffset(index);
-                AlarmData entry = readEntryAtOffset(reader, offset);
-                entries.Add(entry);
+                    long offset = calculateOffset(index);
+                    AlarmData entry = readEntryAtOffset(reader, offset);
+                    entries.Add(entry);
+                }
             }
-            reader.Close();
+            finally
+            {
+                reader.Close();
+            }
             return entries;
         }
 
@@ -50,9 +56,15 @@ namespace SDCardProjectLibrary.Common.DataFiles.MetaFiles.Alarm
 
             long offset = calculateOffset(index);
             BinaryReader reader = openBinaryReaderAtOffset(file.OpenRead(), offset);
-            AlarmData result = readEntry(reader);
-            reader.Close();
-            return result;
+            try
+            {
+                AlarmData result = readEntry(reader);
+                return result;
+            }
+            finally
+            {
+                reader.Close();
+            }
         }
 
         public bool hasEntryAt(int index)

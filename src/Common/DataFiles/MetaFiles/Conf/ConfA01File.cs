@@ -35,17 +35,21 @@ namespace SDCardProjectLibrary.Common.DataFiles.MetaFiles.Conf
             // The reader is reused for every record. Positioning comes only from the seek in
             // readEntryAtOffset.
             BinaryReader reader = openBinaryReader(file.OpenRead());
-
-            for (int i = 0; i < getRecordCount(); i++)
+            try
             {
-                long offset = calculateOffset(i);
+                for (int i = 0; i < getRecordCount(); i++)
+                {
+                    long offset = calculateOffset(i);
 
-                ConfA01Data entry = readEntryAtOffset(reader, offset);
+                    ConfA01Data entry = readEntryAtOffset(reader, offset);
 
-                data.Add(entry);
+                    data.Add(entry);
+                }
             }
-
-            reader.Close();
+            finally
+            {
+                reader.Close();
+            }
 
             return data;
         }
@@ -56,12 +60,15 @@ namespace SDCardProjectLibrary.Common.DataFiles.MetaFiles.Conf
 
             // The index is not range-checked here. Use hasEntryAt first for the valid range.
             BinaryReader reader = openBinaryReaderAtOffset(file.OpenRead(), offset);
-
-            ConfA01Data data = readEntry(reader);
-
-            reader.Close();
-
-            return data;
+            try
+            {
+                ConfA01Data data = readEntry(reader);
+                return data;
+            }
+            finally
+            {
+                reader.Close();
+            }
         }
 
         public bool hasEntryAt(int index)

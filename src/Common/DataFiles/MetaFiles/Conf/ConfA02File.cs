@@ -31,16 +31,21 @@ namespace SDCardProjectLibrary.Common.DataFiles.MetaFiles.Conf
         {
             List<ConfA02Data> result = new List<ConfA02Data>();
             BinaryReader reader = openBinaryReader(file.OpenRead());
-
-            // getRecordCount reads the file length again on each pass, so the loop stops when that
-            // value is reached even if the file changes during the read.
-            for (int i = 0; i < getRecordCount(); i++)
+            try
             {
-                long offset = calculateOffset(i);
-                ConfA02Data entry = readEntryAtOffset(reader, offset);
-                result.Add(entry);
+                // getRecordCount reads the file length again on each pass, so the loop stops when that
+                // value is reached even if the file changes during the read.
+                for (int i = 0; i < getRecordCount(); i++)
+                {
+                    long offset = calculateOffset(i);
+                    ConfA02Data entry = readEntryAtOffset(reader, offset);
+                    result.Add(entry);
+                }
             }
-            reader.Close();
+            finally
+            {
+                reader.Close();
+            }
 
             return result;
         }
@@ -53,10 +58,15 @@ namespace SDCardProjectLibrary.Common.DataFiles.MetaFiles.Conf
         {
             long offset = calculateOffset(index);
             BinaryReader reader = openBinaryReaderAtOffset(file.OpenRead(), offset);
-            ConfA02Data result = readEntry(reader);
-            reader.Close();
-
-            return result;
+            try
+            {
+                ConfA02Data result = readEntry(reader);
+                return result;
+            }
+            finally
+            {
+                reader.Close();
+            }
         }
 
         public bool hasEntryAt(int index)

@@ -85,16 +85,22 @@ namespace SDCardProjectLibrary.Common.DataFiles.MetaFiles.Conf
             readHeader(this.file.OpenRead());
 
             BinaryReader reader = openBinaryReader(this.file.OpenRead());
-            // getRecordCount is evaluated again on every pass of the loop, not read once up front.
-            for (int index = 0; index < getRecordCount(); index++)
+            try
             {
-                // Offsets come from the index alone. Records therefore do not depend on each
-                // other's contents, and a bad record affects only its own fields.
-                long offset = this.calculateOffset(index);
-                ConfData data = this.readEntryAtOffset(reader, offset);
-                datas.Add(data);
+                // getRecordCount is evaluated again on every pass of the loop, not read once up front.
+                for (int index = 0; index < getRecordCount(); index++)
+                {
+                    // Offsets come from the index alone. Records therefore do not depend on each
+                    // other's contents, and a bad record affects only its own fields.
+                    long offset = this.calculateOffset(index);
+                    ConfData data = this.readEntryAtOffset(reader, offset);
+                    datas.Add(data);
+                }
             }
-            reader.Close();
+            finally
+            {
+                reader.Close();
+            }
 
             return datas;
         }
@@ -115,10 +121,15 @@ namespace SDCardProjectLibrary.Common.DataFiles.MetaFiles.Conf
             // Here the reader is opened already positioned at the offset, so readEntry is called
             // directly instead of going through readEntryAtOffset.
             BinaryReader reader = openBinaryReaderAtOffset(this.file.OpenRead(), offset);
-            ConfData data = this.readEntry(reader);
-            reader.Close();
-
-            return data;
+            try
+            {
+                ConfData data = this.readEntry(reader);
+                return data;
+            }
+            finally
+            {
+                reader.Close();
+            }
         }
 
         /// <summary>

@@ -32,15 +32,19 @@ namespace SDCardProjectLibrary.Common.DataFiles.MetaFiles.DemandPeak
             // The record count is recomputed from the file length on each pass, so it reflects the
             // file size at the time of each check.
             BinaryReader reader = openBinaryReader(file.OpenRead());
-            for (int i = 0; i < getRecordCount(); i++)
+            try
             {
-                long offset = calculateOffset(i);
-                DemandPeakData data = readEntryAtOffset(reader, offset);
-                dpEntries.Add(data);
+                for (int i = 0; i < getRecordCount(); i++)
+                {
+                    long offset = calculateOffset(i);
+                    DemandPeakData data = readEntryAtOffset(reader, offset);
+                    dpEntries.Add(data);
+                }
             }
-            // The reader is closed only on the normal path; an exception from readEntry leaves the
-            // stream open.
-            reader.Close();
+            finally
+            {
+                reader.Close();
+            }
             return dpEntries;
         }
 
@@ -52,9 +56,15 @@ namespace SDCardProjectLibrary.Common.DataFiles.MetaFiles.DemandPeak
         {
             long offset = calculateOffset(index);
             BinaryReader reader = openBinaryReaderAtOffset(file.OpenRead(), offset);
-            DemandPeakData data = readEntry(reader);            
-            reader.Close();
-            return data;
+            try
+            {
+                DemandPeakData data = readEntry(reader);            
+                return data;
+            }
+            finally
+            {
+                reader.Close();
+            }
         }
 
         /// <summary>

@@ -27,21 +27,25 @@ namespace SDCardProjectLibrary.Common.DataFiles.MetaFiles.LastDemand
 
         /// <summary>
         /// The record count is recomputed from the file length on every pass of the loop. The
-        /// reader is not closed if a read throws.
+        /// reader is closed even if a read throws.
         /// </summary>
         public IEnumerable<LastDemandData> getAllEntries()
         {
             List<LastDemandData> list = new List<LastDemandData>();
             BinaryReader reader = openBinaryReader(file.OpenRead());
-
-            for (int i = 0; i < getRecordCount(); i++)
+            try
             {
-                long offset = calculateOffset(i);
-                LastDemandData d = readEntryAtOffset(reader, offset);
-                list.Add(d);
+                for (int i = 0; i < getRecordCount(); i++)
+                {
+                    long offset = calculateOffset(i);
+                    LastDemandData d = readEntryAtOffset(reader, offset);
+                    list.Add(d);
+                }
             }
-
-            reader.Close();
+            finally
+            {
+                reader.Close();
+            }
             return list;
         }
 
@@ -53,9 +57,15 @@ namespace SDCardProjectLibrary.Common.DataFiles.MetaFiles.LastDemand
         {
             long offset = calculateOffset(index);
             BinaryReader reader = openBinaryReaderAtOffset(file.OpenRead(), offset);
-            LastDemandData d = readEntry(reader);
-            reader.Close();
-            return d;
+            try
+            {
+                LastDemandData d = readEntry(reader);
+                return d;
+            }
+            finally
+            {
+                reader.Close();
+            }
         }
 
         public bool hasEntryAt(int index)

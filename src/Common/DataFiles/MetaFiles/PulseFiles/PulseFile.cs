@@ -36,18 +36,22 @@ namespace SDCardProjectLibrary.Common.DataFiles.MetaFiles.PulseFiles
             // One reader is shared for all entries. Each entry seeks to its own offset, so no
             // entry depends on where the previous one stopped.
             BinaryReader reader = openBinaryReader(file.OpenRead());
-
-            // The record count is read again from the file length on every pass.
-            for (int i = 0; i < getRecordCount(); i++)
+            try
             {
-                long offset = calculateOffset(i);
+                // The record count is read again from the file length on every pass.
+                for (int i = 0; i < getRecordCount(); i++)
+                {
+                    long offset = calculateOffset(i);
 
-                PulseData entry = readEntryAtOffset(reader, offset);
+                    PulseData entry = readEntryAtOffset(reader, offset);
 
-                data.Add(entry);
+                    data.Add(entry);
+                }
             }
-
-            reader.Close();
+            finally
+            {
+                reader.Close();
+            }
 
             return data;
         }
@@ -61,12 +65,15 @@ namespace SDCardProjectLibrary.Common.DataFiles.MetaFiles.PulseFiles
             long offset = calculateOffset(index);
 
             BinaryReader reader = openBinaryReaderAtOffset(file.OpenRead(), offset);
-
-            PulseData data = readEntry(reader);
-
-            reader.Close();
-
-            return data;
+            try
+            {
+                PulseData data = readEntry(reader);
+                return data;
+            }
+            finally
+            {
+                reader.Close();
+            }
         }
 
         public bool hasEntryAt(int index)
