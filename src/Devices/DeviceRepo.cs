@@ -37,8 +37,14 @@ namespace SDCardProjectLibrary.Devices
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(DeviceRepo));
                     StreamReader reader = new StreamReader(xmlFileName);
-                    instance = (DeviceRepo)serializer.Deserialize(reader);
-                    reader.Close();
+                    try
+                    {
+                        instance = (DeviceRepo)serializer.Deserialize(reader);
+                    }
+                    finally
+                    {
+                        reader.Close();
+                    }
                 }
                 else
                 {

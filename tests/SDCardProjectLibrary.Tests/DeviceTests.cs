@@ -84,6 +84,12 @@ namespace SDCardProjectLibrary.Tests
             Assert.Contains(withID, repo.findAllDevices());
             Assert.Throws<Exception>(() => repo.findDeviceByID("no such id"));
             Assert.Throws<Exception>(() => repo.findDeviceByName("no such name"));
+
+            // an unplugged target path and one that archives another device type are passed over
+            withID.deviceType = "EA02";
+            withID.addTargetPath(Path.Combine(Card.newFolder(), "unplugged"));
+            withID.addTargetPath(Card.write("ID-0002"));
+            Assert.Empty(withID.getData().getAlarmEntries());
         }
 
         [Fact]

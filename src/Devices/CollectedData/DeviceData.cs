@@ -55,14 +55,15 @@ namespace SDCardProjectLibrary.Devices.CollectedData{
             // The device type and ID become part of a search pattern, so a wildcard character in
             // either would match other folders.
             string deviceFolder = string.Format("NORVAVAN\\{0}\\{1}", device.getDeviceType(), device.getID());
-            return directory.GetDirectories(deviceFolder).Length > 0;
+            return directory.GetDirectories(string.Format("NORVAVAN\\{0}", device.getDeviceType())).Length > 0
+                && directory.GetDirectories(deviceFolder).Length > 0;
         }
         
         private bool hasNorvavanDirectory(DirectoryInfo directory){
             if(directory == null){
                 throw new Exception("Failed checking if device has norvavan directory. Invalid directory.");
             }
-            return directory.GetDirectories("NORVAVAN").Length > 0;
+            return directory.Exists && directory.GetDirectories("NORVAVAN").Length > 0;
         }
         
         /// <summary>
