@@ -75,13 +75,14 @@ namespace SDCardProjectLibrary.FileSystemDrives
         }
 
         /// <summary>
-        /// This counts entries directly in the copied folder, which includes the UID and NORVAVAN
-        /// folders themselves.
+        /// This counts entries inside the copied folder's NORVAVAN folder; a missing one counts as
+        /// empty.
         /// </summary>
         public override bool isNorvavanDirectoryEmpty()
         {
-            int directories = directoryInfo.GetDirectories().Length;
-            int files = directoryInfo.GetFiles().Length;
+            DirectoryInfo norvavan = new DirectoryInfo(String.Format(@"{0}\NORVAVAN", directoryInfo.FullName));
+            int directories = norvavan.Exists ? norvavan.GetDirectories().Length : 0;
+            int files = norvavan.Exists ? norvavan.GetFiles().Length : 0;
             return (directories + files <= 0);
         }
 

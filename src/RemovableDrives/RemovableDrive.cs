@@ -69,13 +69,14 @@ namespace SDCardProjectLibrary.RemovableDrives
         }
 
         /// <summary>
-        /// This counts everything at the drive root, not inside NORVAVAN, so any file or folder at
-        /// the root makes the result false.
+        /// This counts everything inside the NORVAVAN folder at the drive root; a missing one
+        /// counts as empty.
         /// </summary>
         public virtual bool isNorvavanDirectoryEmpty()
         {
-            int directories = driveInfo.RootDirectory.GetDirectories().Length;
-            int files = driveInfo.RootDirectory.GetFiles().Length;
+            DirectoryInfo norvavan = new DirectoryInfo(String.Format(@"{0}\NORVAVAN", driveInfo.RootDirectory.FullName));
+            int directories = norvavan.Exists ? norvavan.GetDirectories().Length : 0;
+            int files = norvavan.Exists ? norvavan.GetFiles().Length : 0;
             return (directories + files <= 0);
         }
         #endregion

@@ -37,6 +37,7 @@ namespace SDCardProjectLibrary.Tests
 
             Directory.CreateDirectory(Path.Combine(root, "NORVAVAN"));
             FileSystemDrive drive = repo.findDriveByPath(root);
+            Assert.True(drive.isNorvavanDirectoryEmpty());
             Assert.False(drive.hasIDDirectory());
             Assert.False(drive.isNorvavanDrive());
         }
