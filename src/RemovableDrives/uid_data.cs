@@ -24,11 +24,7 @@ namespace SDCardProjectLibrary.RemovableDrives
             XmlSerializer uidSerializer = new XmlSerializer(typeof(uid_data));
             using (StreamReader uidFileReader = new StreamReader(uidXmlFile.FullName))
             {
-                uid_data uid = new uid_data();
-                // The deserialized object replaces the one created above, so the earlier instance
-                // is never used.
-                uid = (uid_data)uidSerializer.Deserialize(uidFileReader);
-                return uid;
+                return (uid_data)uidSerializer.Deserialize(uidFileReader);
             }
         }
     }

@@ -112,10 +112,7 @@ namespace SDCardProjectLibrary.Common.DataFiles
             return fileDT.Day;
         }
 
-        /// <summary>
-        /// Returns the hour boxed as object, not int, so callers must cast it.
-        /// </summary>
-        internal object getHour()
+        internal int getHour()
         {
             return fileDT.Hour;
         }

@@ -218,8 +218,7 @@ namespace SDCardProjectLibrary.Devices.CollectedData {
                 try {
                     list.AddRange(hour.getT1Entries(begin, end));
                 }
-                catch (Exception e) {
-                    string s = e.Message;
+                catch (Exception) {
                 }
             }
 
@@ -245,8 +244,7 @@ namespace SDCardProjectLibrary.Devices.CollectedData {
                 IConfFile file = ConfFileFactory.readConfFile(getDeviceType(), getPath().FullName);
                 return file.getAllEntries();
             }
-            catch (Exception e) {
-                string s = e.Message;
+            catch (Exception) {
             }
 
             return new List<ConfData>();
@@ -262,8 +260,7 @@ namespace SDCardProjectLibrary.Devices.CollectedData {
                     IConfFile file = ConfFileFactory.readConfFile(getDeviceType(), getPath().FullName);
                     list.AddRange(file.getAllEntries());
                 }
-                catch (Exception e) {
-                    string s = e.Message;
+                catch (Exception) {
                 }
             }
 
@@ -283,8 +280,7 @@ namespace SDCardProjectLibrary.Devices.CollectedData {
                     IConfFile file = ConfFileFactory.readConfFile(getDeviceType(), getPath().FullName);
                     list.AddRange(file.getAllEntries());
                 }
-                catch (Exception e) {
-                    string s = e.Message;
+                catch (Exception) {
                 }
             }
 
@@ -320,8 +316,7 @@ namespace SDCardProjectLibrary.Devices.CollectedData {
                 ConfA01File file = ConfFileFactory.readConfA01File(getDeviceType(), getPath().FullName);
                 return file.getAllEntries();
             }
-            catch (Exception e) {
-                string s = e.Message;
+            catch (Exception) {
             }
 
             return new List<ConfA01Data>();
@@ -334,8 +329,7 @@ namespace SDCardProjectLibrary.Devices.CollectedData {
                     ConfA01File file = ConfFileFactory.readConfA01File(getDeviceType(), getPath().FullName);
                     list.AddRange(file.getAllEntries());
                 }
-                catch (Exception e) {
-                    string s = e.Message;
+                catch (Exception) {
                 }
             }
 
@@ -357,8 +351,7 @@ namespace SDCardProjectLibrary.Devices.CollectedData {
                     ConfA01File file = ConfFileFactory.readConfA01File(getDeviceType(), getPath().FullName);
                     list.AddRange(file.getAllEntries());
                 }
-                catch (Exception e) {
-                    string s = e.Message;
+                catch (Exception) {
                 }
             }
 
@@ -370,8 +363,7 @@ namespace SDCardProjectLibrary.Devices.CollectedData {
                 ConfA02File file = ConfFileFactory.readConfA02File(getDeviceType(), getPath().FullName);
                 return file.getAllEntries();
             }
-            catch (Exception e) {
-                string s = e.Message;
+            catch (Exception) {
             }
 
             return new List<ConfA02Data>();
@@ -384,8 +376,7 @@ namespace SDCardProjectLibrary.Devices.CollectedData {
                     ConfA02File file = ConfFileFactory.readConfA02File(getDeviceType(), getPath().FullName);
                     list.AddRange(file.getAllEntries());
                 }
-                catch (Exception e) {
-                    string s = e.Message;
+                catch (Exception) {
                 }
             }
 
@@ -403,8 +394,7 @@ namespace SDCardProjectLibrary.Devices.CollectedData {
                     ConfA02File file = ConfFileFactory.readConfA02File(getDeviceType(), getPath().FullName);
                     list.AddRange(file.getAllEntries());
                 }
-                catch (Exception e) {
-                    string s = e.Message;
+                catch (Exception) {
                 }
             }
 
@@ -419,8 +409,7 @@ namespace SDCardProjectLibrary.Devices.CollectedData {
                 LastDemandFile file = LastDemandFileFactory.readLastDemandFile(getDeviceType(), getPath().FullName);
                 return file.getAllEntries();
             }
-            catch (Exception e) {
-                string s = e.Message;
+            catch (Exception) {
             }
 
             return new List<LastDemandData>();
@@ -433,8 +422,7 @@ namespace SDCardProjectLibrary.Devices.CollectedData {
                     LastDemandFile file = LastDemandFileFactory.readLastDemandFile(getDeviceType(), getPath().FullName);
                     list.AddRange(file.getAllEntries());
                 }
-                catch (Exception e) {
-                    string s = e.Message;
+                catch (Exception) {
                 }
             }
 
@@ -452,8 +440,7 @@ namespace SDCardProjectLibrary.Devices.CollectedData {
                     LastDemandFile file = LastDemandFileFactory.readLastDemandFile(getDeviceType(), getPath().FullName);
                     list.AddRange(file.getAllEntries());
                 }
-                catch (Exception e) {
-                    string s = e.Message;
+                catch (Exception) {
                 }
             }
 
@@ -469,8 +456,7 @@ namespace SDCardProjectLibrary.Devices.CollectedData {
                 DemandPeakFile file = DemandPeakFactory.readDemandPeakFile(getPath().FullName);
                 return file.getAllEntries();
             }
-            catch (Exception e) {
-                string s = e.Message;
+            catch (Exception) {
             }
 
             return new List<DemandPeakData>();
@@ -483,8 +469,7 @@ namespace SDCardProjectLibrary.Devices.CollectedData {
                     DemandPeakFile file = DemandPeakFactory.readDemandPeakFile(getPath().FullName);
                     list.AddRange(file.getAllEntries());
                 }
-                catch (Exception e) {
-                    string s = e.Message;
+                catch (Exception) {
                 }
             }
 
@@ -502,8 +487,7 @@ namespace SDCardProjectLibrary.Devices.CollectedData {
                     DemandPeakFile file = DemandPeakFactory.readDemandPeakFile(getPath().FullName);
                     list.AddRange(file.getAllEntries());
                 }
-                catch (Exception e) {
-                    string s = e.Message;
+                catch (Exception) {
                 }
             }
 
@@ -515,8 +499,7 @@ namespace SDCardProjectLibrary.Devices.CollectedData {
                 AlarmFile file = AlarmFileFactory.readAlarmFile(getPath().FullName);
                 return file.getAllEntries();
             }
-            catch (Exception e) {
-                string s = e.Message;
+            catch (Exception) {
             }
 
             return new List<AlarmData>();
@@ -529,8 +512,7 @@ namespace SDCardProjectLibrary.Devices.CollectedData {
                     AlarmFile file = AlarmFileFactory.readAlarmFile(getPath().FullName);
                     list.AddRange(file.getAllEntries());
                 }
-                catch (Exception e) {
-                    string s = e.Message;
+                catch (Exception) {
                 }
             }
 
@@ -548,8 +530,7 @@ namespace SDCardProjectLibrary.Devices.CollectedData {
                     AlarmFile file = AlarmFileFactory.readAlarmFile(getPath().FullName);
                     list.AddRange(file.getAllEntries());
                 }
-                catch (Exception e) {
-                    string s = e.Message;
+                catch (Exception) {
                 }
             }
 
@@ -569,8 +550,7 @@ namespace SDCardProjectLibrary.Devices.CollectedData {
                 GraphicFile file = GraphicFileFactory.readGraphicFile(getPath().FullName, name);
                 return file.getAllEntries();
             }
-            catch (Exception e) {
-                string s = e.Message;
+            catch (Exception) {
             }
 
             return new List<GraphicData>();
@@ -588,8 +568,7 @@ namespace SDCardProjectLibrary.Devices.CollectedData {
                     GraphicFile file = GraphicFileFactory.readGraphicFile(getPath().FullName, name);
                     list.AddRange(file.getAllEntries());
                 }
-                catch (Exception e) {
-                    string s = e.Message;
+                catch (Exception) {
                 }
             }
 
@@ -615,8 +594,7 @@ namespace SDCardProjectLibrary.Devices.CollectedData {
                     GraphicFile file = GraphicFileFactory.readGraphicFile(getPath().FullName, name);
                     list.AddRange(file.getAllEntries());
                 }
-                catch (Exception e) {
-                    string s = e.Message;
+                catch (Exception) {
                 }
             }
 
@@ -628,8 +606,7 @@ namespace SDCardProjectLibrary.Devices.CollectedData {
                 PulseFile file = PulseFileFactory.readPulseFile(getPath().FullName);
                 return file.getAllEntries();
             }
-            catch (Exception e) {
-                string s = e.Message;
+            catch (Exception) {
             }
 
             return new List<PulseData>();
@@ -642,8 +619,7 @@ namespace SDCardProjectLibrary.Devices.CollectedData {
                     PulseFile file = PulseFileFactory.readPulseFile(getPath().FullName);
                     list.AddRange(file.getAllEntries());
                 }
-                catch (Exception e) {
-                    string s = e.Message;
+                catch (Exception) {
                 }
             }
 
@@ -664,8 +640,7 @@ namespace SDCardProjectLibrary.Devices.CollectedData {
                     PulseFile file = PulseFileFactory.readPulseFile(getPath().FullName);
                     list.AddRange(file.getAllEntries());
                 }
-                catch (Exception e) {
-                    string s = e.Message;
+                catch (Exception) {
                 }
             }
 

@@ -176,9 +176,8 @@ namespace SDCardProjectLibrary.Devices.CollectedData
 
                     return t1File.getEntriesForInterval(begin, end, getDate());
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
-                    String message = e.Message;
                 }
             }
 

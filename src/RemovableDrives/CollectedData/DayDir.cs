@@ -239,9 +239,8 @@ namespace SDCardProjectLibrary.RemovableDrives.CollectedData
                     {
                         entries.AddRange(hrDir.getT1Entries(begin, end));
                     }
-                    catch (Exception ex)
+                    catch (Exception)
                     {
-                        String message = ex.Message;
                     }
                 }
                 return entries;
@@ -260,9 +259,8 @@ namespace SDCardProjectLibrary.RemovableDrives.CollectedData
                 {
                     entries.AddRange(hrDir.getT1Entries());
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    String message = ex.Message;
                 }
             }
             return entries;
@@ -279,9 +277,8 @@ namespace SDCardProjectLibrary.RemovableDrives.CollectedData
                 IConfFile file = ConfFileFactory.readConfFile(getDeviceType(), getPath().FullName);
                 return file.getAllEntries();
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                String m = e.Message;
             }
             return new List<ConfData>();
         }
@@ -300,9 +297,8 @@ namespace SDCardProjectLibrary.RemovableDrives.CollectedData
                     IConfFile file = ConfFileFactory.readConfFile(getDeviceType(), getPath().FullName);
                     rval.AddRange(file.getAllEntries());
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
-                    String m = e.Message;
                 }
             }
             return rval;
@@ -321,9 +317,8 @@ namespace SDCardProjectLibrary.RemovableDrives.CollectedData
                     IConfFile file = ConfFileFactory.readConfFile(getDeviceType(), getPath().FullName);
                     rval.AddRange(file.getAllEntries());
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
-                    String m = e.Message;
                 }
             }
             return rval;
@@ -353,9 +348,8 @@ namespace SDCardProjectLibrary.RemovableDrives.CollectedData
                 ConfA01File file = ConfFileFactory.readConfA01File(getDeviceType(), getPath().FullName);
                 return file.getAllEntries();
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                String m = e.Message;
             }
             return new List<ConfA01Data>();
         }
@@ -371,9 +365,8 @@ namespace SDCardProjectLibrary.RemovableDrives.CollectedData
                     ConfA01File file = ConfFileFactory.readConfA01File(getDeviceType(), getPath().FullName);
                     rval.AddRange(file.getAllEntries());
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
-                    String m = e.Message;
                 }
             }
             return rval;
@@ -389,9 +382,8 @@ namespace SDCardProjectLibrary.RemovableDrives.CollectedData
                     ConfA01File file = ConfFileFactory.readConfA01File(getDeviceType(), getPath().FullName);
                     rval.AddRange(file.getAllEntries());
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
-                    String m = e.Message;
                 }
             }
             return rval;
@@ -404,9 +396,8 @@ namespace SDCardProjectLibrary.RemovableDrives.CollectedData
                 ConfA02File file = ConfFileFactory.readConfA02File(getDeviceType(), getPath().FullName);
                 return file.getAllEntries();
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                String m = e.Message;
             }
             return new List<ConfA02Data>();
         }
@@ -422,9 +413,8 @@ namespace SDCardProjectLibrary.RemovableDrives.CollectedData
                     ConfA02File file = ConfFileFactory.readConfA02File(getDeviceType(), getPath().FullName);
                     rval.AddRange(file.getAllEntries());
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
-                    String m = e.Message;
                 }
             }
             return rval;
@@ -440,9 +430,8 @@ namespace SDCardProjectLibrary.RemovableDrives.CollectedData
                     ConfA02File file = ConfFileFactory.readConfA02File(getDeviceType(), getPath().FullName);
                     rval.AddRange(file.getAllEntries());
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
-                    String m = e.Message;
                 }
             }
             return rval;
@@ -455,9 +444,8 @@ namespace SDCardProjectLibrary.RemovableDrives.CollectedData
                 LastDemandFile file = LastDemandFileFactory.readLastDemandFile(getDeviceType(), getPath().FullName);
                 return file.getAllEntries();
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                String m = e.Message;
             }
             return new List<LastDemandData>();
         }
@@ -473,9 +461,8 @@ namespace SDCardProjectLibrary.RemovableDrives.CollectedData
                     LastDemandFile file = LastDemandFileFactory.readLastDemandFile(getDeviceType(), getPath().FullName);
                     rval.AddRange(file.getAllEntries());
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
-                    String m = e.Message;
                 }
             }
             return rval;
@@ -491,9 +478,8 @@ namespace SDCardProjectLibrary.RemovableDrives.CollectedData
                     LastDemandFile file = LastDemandFileFactory.readLastDemandFile(getDeviceType(),getPath().FullName);
                     rval.AddRange(file.getAllEntries());
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
-                    String m = e.Message;
                 }
             }
             return rval;
@@ -509,9 +495,8 @@ namespace SDCardProjectLibrary.RemovableDrives.CollectedData
                 DemandPeakFile file = DemandPeakFactory.readDemandPeakFile(getPath().FullName);
                 return file.getAllEntries();
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                String m = e.Message;
             }
             return new List<DemandPeakData>();
         }
@@ -527,9 +512,8 @@ namespace SDCardProjectLibrary.RemovableDrives.CollectedData
                     DemandPeakFile file = DemandPeakFactory.readDemandPeakFile(getPath().FullName);
                     rval.AddRange(file.getAllEntries());
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
-                    String m = e.Message;
                 }
             }
             return rval;
@@ -546,9 +530,8 @@ namespace SDCardProjectLibrary.RemovableDrives.CollectedData
                     DemandPeakFile file = DemandPeakFactory.readDemandPeakFile(getPath().FullName);
                     rval.AddRange(file.getAllEntries());
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
-                    String m = e.Message;
                 }
             }
             return rval;
@@ -561,9 +544,8 @@ namespace SDCardProjectLibrary.RemovableDrives.CollectedData
                 AlarmFile file = AlarmFileFactory.readAlarmFile(getPath().FullName);
                 return file.getAllEntries();
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                String m = e.Message;
             }
             return new List<AlarmData>();
         }
@@ -579,9 +561,8 @@ namespace SDCardProjectLibrary.RemovableDrives.CollectedData
                     AlarmFile file = AlarmFileFactory.readAlarmFile(getPath().FullName);
                     rval.AddRange(file.getAllEntries());
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
-                    String m = e.Message;
                 }
             }
             return rval;
@@ -597,9 +578,8 @@ namespace SDCardProjectLibrary.RemovableDrives.CollectedData
                     AlarmFile file = AlarmFileFactory.readAlarmFile(getPath().FullName);
                     rval.AddRange(file.getAllEntries());
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
-                    String m = e.Message;
                 }
             }
             return rval;
@@ -620,9 +600,8 @@ namespace SDCardProjectLibrary.RemovableDrives.CollectedData
                 GraphicFile file = GraphicFileFactory.readGraphicFile(getPath().FullName, name);
                 return file.getAllEntries();
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                String m = e.Message;
             }
             return new List<GraphicData>();
         }
@@ -644,9 +623,8 @@ namespace SDCardProjectLibrary.RemovableDrives.CollectedData
                     GraphicFile file = GraphicFileFactory.readGraphicFile(getPath().FullName, name);
                     rval.AddRange(file.getAllEntries());
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
-                    String m = e.Message;
                 }
             }
 
@@ -667,9 +645,8 @@ namespace SDCardProjectLibrary.RemovableDrives.CollectedData
                     GraphicFile file = GraphicFileFactory.readGraphicFile(getPath().FullName, name);
                     rval.AddRange(file.getAllEntries());
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
-                    String m = e.Message;
                 }
             }
             return rval;
@@ -682,9 +659,8 @@ namespace SDCardProjectLibrary.RemovableDrives.CollectedData
                 PulseFile file = PulseFileFactory.readPulseFile(getPath().FullName);
                 return file.getAllEntries();
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                String m = e.Message;
             }
             return new List<PulseData>();
         }
@@ -700,9 +676,8 @@ namespace SDCardProjectLibrary.RemovableDrives.CollectedData
                     PulseFile file = PulseFileFactory.readPulseFile(getPath().FullName);
                     rval.AddRange(file.getAllEntries());
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
-                    String m = e.Message;
                 }
             }
             return rval;
@@ -718,9 +693,8 @@ namespace SDCardProjectLibrary.RemovableDrives.CollectedData
                     PulseFile file = PulseFileFactory.readPulseFile(getPath().FullName);
                     rval.AddRange(file.getAllEntries());
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
-                    String m = e.Message;
                 }
             }
             return rval;

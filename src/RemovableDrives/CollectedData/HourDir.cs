@@ -135,9 +135,8 @@ namespace SDCardProjectLibrary.RemovableDrives.CollectedData
 
                     return t1File.getEntriesForInterval(begin, end, getDate());
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
-                    String message = e.Message;
                 }
             }
 
@@ -162,9 +161,8 @@ namespace SDCardProjectLibrary.RemovableDrives.CollectedData
 
                 t1Entries.AddRange(t1File.getAllEntries());
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                String message = e.Message;
             }
             return t1Entries;
         }

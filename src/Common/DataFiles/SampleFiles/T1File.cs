@@ -191,8 +191,7 @@ namespace SDCardProjectLibrary.Common.DataFiles.SampleFiles {
             try {
                 // The result is false only when readEntry returns null; how the lookup and the
                 // subclass treat a missing slot decides whether this returns false or throws.
-                bool found = !(readEntry(reader) == null);
-                return found;
+                return readEntry(reader) != null;
             } finally {
                 reader.Close();
             }

@@ -139,8 +139,7 @@ namespace SDCardProjectLibrary.Common.DataFiles.MetaFiles.Conf
         /// </summary>
         public Boolean hasEntryAt(Int32 index)
         {
-            Boolean hasEntry = (index >= 0 && index < this.getRecordCount());
-            return hasEntry;
+            return (index >= 0 && index < this.getRecordCount());
         }
 
         #region Helper Methods
