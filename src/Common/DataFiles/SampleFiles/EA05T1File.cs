@@ -11,8 +11,8 @@ namespace SDCardProjectLibrary.Common.DataFiles.SampleFiles
 
         protected override long calculateOffset(int index)
         {
-            // Records follow a 50-unit header, so with a record size of 20, index 2 starts at
-            // 2*20+50 = 90.
+            // Records follow a 50-byte header; with the 492-byte record of EA04, index 2 starts at
+            // 2*492+50 = 1034.
             return index * getSize() + 50;
         }
 

@@ -101,8 +101,6 @@ namespace SDCardProjectLibrary.Common.DataFiles.SampleFiles
         {
             if(path == null){throw new Exception("Failed creating t1 file (1). Invalid path.");}
             
-            if(path == null){throw new Exception("Failed creating t1 file (1). Invalid path.");}
-            
             // Each branch delegates to the enum overload, so both entry points share one set of
             // path rules.
             if (type == DeviceType.EA05.ToString()){ return createT1File(DeviceType.EA05, path); }

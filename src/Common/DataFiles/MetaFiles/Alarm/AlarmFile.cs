@@ -248,11 +248,11 @@ namespace SDCardProjectLibrary.Common.DataFiles.MetaFiles.Alarm
             return faz_sirasi_adi;
         }
 
-        private int getFazSirasiKodu(byte demandInfo)
+        private int getFazSirasiKodu(byte alarmInfo)
         {
             // The low two bits give 0 to 3, so every value is a named phase. For example, 0x2D
             // gives 1.
-            return demandInfo & 3;
+            return alarmInfo & 3;
         }
 
         private string determineAlarmName(AlarmData data)
