@@ -230,7 +230,7 @@ namespace SDCardProjectLibrary.Devices.CollectedData
 
             // Results from all folders are appended in deviceDirs order, with no sorting and no
             // removal of duplicates, so the same moment can appear once per folder.
-            List<SDCardProjectLibrary.Common.DataFiles.SampleFiles.TimedData> timedDatas = new List<SDCardProjectLibrary.Common.DataFiles.SampleFiles.TimedData>();
+            List<TimedData> timedDatas = new List<TimedData>();
             foreach (DeviceDir deviceDir in this.deviceDirs)
             {
                 timedDatas.AddRange(deviceDir.getT1Entries(begin, end));

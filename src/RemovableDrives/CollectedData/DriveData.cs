@@ -80,7 +80,7 @@ namespace SDCardProjectLibrary.RemovableDrives.CollectedData
             }
         }
 
-        internal List<DataFile> findMissingfiles(Devices.CollectedData.DeviceData deviceData)
+        internal List<DataFile> findMissingfiles(DeviceData deviceData)
         {
             if (deviceData == null)
             {
